@@ -126,17 +126,18 @@ public class GameTests
 	[Fact]
 	public void LevelListCountsSolvedRowsScrollsOnDragAndOpensUnlockedLevels()
 	{
-		Run(Progress, "tap 360 450\nwait 1", Program.MenuScene);
+		Run(Progress + "\nquestionState5=1\nquestionState6=1\nquestionState7=1\nquestionState8=1\nquestionState15=1", "tap 360 450\nwait 1", Program.MenuScene);
 		string list = Type("wait 0");
 		Assert.Contains("label (237, 12, 230, 108) size 20 \"Total: 6\"", list);
-		Assert.Contains("\"Mode: 5\"", list);
-		Assert.Contains("button (35, 240, 619, 120) size 20 \"Level: 1 - 5 of 15\"", list);
-		Assert.Contains("\"Level: 2 - 5 more to unlock\"", list);
-		Assert.Contains("\"Level: 3 - LOCKED!\"", list);
+		Assert.Contains("\"Mode: 10\"", list);
+		Assert.Contains("button (35, 240, 619, 120) size 20 \"Level: 1 - 9 of 15\"", list);
+		Assert.Contains("\"Level: 2 - 1 of 15\"", list);
+		Assert.Contains("\"Level: 3 - 10 more to unlock\"", list);
+		Assert.Contains("\"Level: 4 - LOCKED!\"", list);
 		Assert.DoesNotContain("Level: 7", list);
 		// Ten pixels up scroll the rows thirty; the touch ends on level 1 and opens nothing.
 		string dragged = Type("drag 360 300 10");
-		Assert.Contains("button (35, 210, 619, 120) size 20 \"Level: 1 - 5 of 15\"", dragged);
+		Assert.Contains("button (35, 210, 619, 120) size 20 \"Level: 1 - 9 of 15\"", dragged);
 		Assert.DoesNotContain("cnt=", dragged);
 		Assert.DoesNotContain("CAN TAP!!!", dragged);
 		Assert.Contains("CAN TAP!!!", Type("wait 0.2"));
@@ -153,7 +154,7 @@ public class GameTests
 	{
 		Run(Progress, "tap 360 780", Program.MenuScene);
 		Assert.Contains("Game by:", Type("tap 360 630"));
-		string back = Type("escape\nescape");
+		string back = Type("wait 0.2\nescape\nescape");
 		Assert.Contains("\"Reset Game\"", back);
 		Assert.DoesNotContain("Total score", back);
 		Assert.Contains("Each level contains 15 questions.", Type("wait 0.3\ntap 360 480"));
