@@ -128,7 +128,8 @@ namespace UnityEngine
 
 		public static bool Button(Rect position, GUIContent content, GUIStyle style)
 		{
-			return GUI.Draw("button", position, content, style) && GUI.click.HasValue && GUI.Holds(GUI.Place(position), GUI.click.Value) && (GUI.view == null || GUI.Holds(GUI.view.Value, GUI.click.Value));
+			Rect? rect = GUI.Draw("button", position, content, style);
+			return rect.HasValue && GUI.click.HasValue && GUI.Holds(rect.Value, GUI.click.Value) && (GUI.view == null || GUI.Holds(GUI.view.Value, GUI.click.Value));
 		}
 
 		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode)
@@ -155,29 +156,28 @@ namespace UnityEngine
 			GUI.offset = Vector2.zero;
 		}
 
-		static Rect Place(Rect position)
-		{
-			return new Rect(position.x + GUI.offset.x, position.y + GUI.offset.y, position.width, position.height);
-		}
-
 		static bool Holds(Rect rect, Vector2 point)
 		{
 			return point.x >= rect.x && point.x < rect.x + rect.width && point.y >= rect.y && point.y < rect.y + rect.height;
 		}
 
-		static bool Draw(string kind, Rect position, GUIContent content, GUIStyle style)
+		/// <summary>
+		/// Places a control by the open scroll view and prints it on a printed frame; null when it
+		/// lies outside the view.
+		/// </summary>
+		static Rect? Draw(string kind, Rect position, GUIContent content, GUIStyle style)
 		{
-			Rect rect = GUI.Place(position);
+			Rect rect = new Rect(position.x + GUI.offset.x, position.y + GUI.offset.y, position.width, position.height);
 			Rect visible = GUI.view ?? rect;
 			if (rect.x >= visible.x + visible.width || rect.x + rect.width <= visible.x || rect.y >= visible.y + visible.height || rect.y + rect.height <= visible.y)
 			{
-				return false;
+				return null;
 			}
 			if (Engine.printing)
 			{
 				Console.WriteLine("{0} ({1:0}, {2:0}, {3:0}, {4:0}){5} {6}", kind, rect.x, rect.y, rect.width, rect.height, style == null ? string.Empty : " size " + style.fontSize, content.image == null ? "\"" + content.text.Replace("\n", "\\n") + "\"" : "[" + content.image.name + "]");
 			}
-			return true;
+			return rect;
 		}
 	}
 }

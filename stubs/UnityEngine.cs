@@ -293,15 +293,18 @@ namespace UnityEngine
 				{
 					Engine.timers.Remove(timer);
 				}
-				else if (timer.due <= Engine.time + 0.0001 && timer.routine == null)
-				{
-					timer.due = timer.due + timer.rate;
-					Engine.Send(timer.owner, timer.method);
-				}
 				else if (timer.due <= Engine.time + 0.0001)
 				{
-					Engine.timers.Remove(timer);
-					Engine.Resume(timer.owner, timer.routine);
+					if (timer.routine == null)
+					{
+						timer.due = timer.due + timer.rate;
+						Engine.Send(timer.owner, timer.method);
+					}
+					else
+					{
+						Engine.timers.Remove(timer);
+						Engine.Resume(timer.owner, timer.routine);
+					}
 				}
 			}
 			foreach (MonoBehaviour component in components)
