@@ -92,13 +92,13 @@ public class GameMain : MonoBehaviour
 					this.questionState[i] = 0;
 				}
 			}
-			// The first 195 entries count toward the country mode total, the rest toward the flag
-			// mode total.
-			if (i < 195 && this.questionState[i] == 1)
+			// The first world's levelsPerWorld levels count toward the country mode total, the rest
+			// toward the flag mode total.
+			if (i < this.levelsPerWorld * this.questionsPerLevel && this.questionState[i] == 1)
 			{
 				world1Points++;
 			}
-			if (i >= 195 && this.questionState[i] == 1)
+			if (i >= this.levelsPerWorld * this.questionsPerLevel && this.questionState[i] == 1)
 			{
 				world2Points++;
 			}

@@ -90,6 +90,11 @@ public class GameTests
 		Assert.Equal(0, game.questionState[11]);
 		Assert.Equal(1, game.pointsworld1);
 		Assert.Equal(2, game.pointsworld2);
+		// The split follows the worlds the menu shows: with 20 levels a world, 195 is country mode.
+		game.levelsPerWorld = 20;
+		game.RecalculateLocked();
+		Assert.Equal(2, game.pointsworld1);
+		Assert.Equal(1, game.pointsworld2);
 	}
 
 	[Fact]
