@@ -71,10 +71,9 @@ public class GameMain : MonoBehaviour
 
 	public virtual void RecalculateLocked()
 	{
-		int i = 0;
 		int world1Points = 0;
 		int world2Points = 0;
-		for (; i < this.questionsPerLevel * this.levels; i++)
+		for (int i = 0; i < this.questionsPerLevel * this.levels; i++)
 		{
 			// A negative state stores the minute of day the lock began, e.g. -615 for 10:15; zero
 			// is open and 1 is solved.
@@ -113,10 +112,9 @@ public class GameMain : MonoBehaviour
 		PlayerPrefs.SetInt("hints", this.hints);
 		PlayerPrefs.SetInt("world1completed", this.world1completed);
 		PlayerPrefs.SetInt("world2completed", this.world2completed);
-		int i = default(int);
 		// One key per question, "questionState0" upward; changing levels or questionsPerLevel
 		// changes which keys are written.
-		for (i = 0; i < this.levels * this.questionsPerLevel; i++)
+		for (int i = 0; i < this.levels * this.questionsPerLevel; i++)
 		{
 			PlayerPrefs.SetInt("questionState" + i, this.questionState[i]);
 		}
@@ -131,8 +129,7 @@ public class GameMain : MonoBehaviour
 		this.hints = PlayerPrefs.GetInt("hints");
 		this.world1completed = PlayerPrefs.GetInt("world1completed");
 		this.world2completed = PlayerPrefs.GetInt("world2completed");
-		int i = default(int);
-		for (i = 0; i < this.levels * this.questionsPerLevel; i++)
+		for (int i = 0; i < this.levels * this.questionsPerLevel; i++)
 		{
 			this.questionState[i] = PlayerPrefs.GetInt("questionState" + i);
 		}

@@ -122,7 +122,7 @@ public class MainMenu : MonoBehaviour
 		}
 		if (this.menu == 2)
 		{
-			int modePoints = default(int);
+			int modePoints = 0;
 			GuiLibrary.ToyLabel(new Rect(33, 1, 32, 9), new GUIContent("Total: " + ((GameMain)this.G.GetComponent(typeof(GameMain))).points), this.labelScoreStyle);
 			if (this.world == 0)
 			{
@@ -142,7 +142,6 @@ public class MainMenu : MonoBehaviour
 			int viewHeight = ((GameMain)this.G.GetComponent(typeof(GameMain))).levelsPerWorld * 12 - 1;
 			Rect viewRect = GuiLibrary.CalculateRect(0, 0, 90, viewHeight);
 			this.scrollPosition = GUI.BeginScrollView(rect, this.scrollPosition, viewRect);
-			int level = default(int);
 			int levelIndex = 0;
 			int question = 0;
 			int state = 0;
@@ -151,7 +150,7 @@ public class MainMenu : MonoBehaviour
 			// questionState.
 			int firstLevel = ((GameMain)this.G.GetComponent(typeof(GameMain))).levelsPerWorld * this.world;
 			bool nextLockedShown = false;
-			for (level = firstLevel; level < firstLevel + ((GameMain)this.G.GetComponent(typeof(GameMain))).levelsPerWorld; level++)
+			for (int level = firstLevel; level < firstLevel + ((GameMain)this.G.GetComponent(typeof(GameMain))).levelsPerWorld; level++)
 			{
 				// levelIndex is relative to the world, so both worlds share the same unlock
 				// thresholds.
