@@ -126,13 +126,13 @@ public class MainMenu : MonoBehaviour
 			GuiLibrary.ToyLabel(new Rect(33, 1, 32, 9), new GUIContent("Total: " + ((GameMain)this.G.GetComponent(typeof(GameMain))).points), this.labelScoreStyle);
 			if (this.world == 0)
 			{
-				GuiLibrary.ToyLabel(new Rect(66, 1, 32, 9), new GUIContent("Mode: " + ((GameMain)this.G.GetComponent(typeof(GameMain))).pointsworld1 + string.Empty), this.labelScoreStyle);
+				GuiLibrary.ToyLabel(new Rect(66, 1, 32, 9), new GUIContent("Mode: " + ((GameMain)this.G.GetComponent(typeof(GameMain))).pointsworld1), this.labelScoreStyle);
 				GuiLibrary.ToyLabel(new Rect(1, 10, 98, 9), new GUIContent("Guess the country mode"), this.labelScoreStyle);
 				modePoints = ((GameMain)this.G.GetComponent(typeof(GameMain))).pointsworld1;
 			}
 			if (this.world == 1)
 			{
-				GuiLibrary.ToyLabel(new Rect(66, 1, 32, 9), new GUIContent("Mode: " + ((GameMain)this.G.GetComponent(typeof(GameMain))).pointsworld2 + string.Empty), this.labelScoreStyle);
+				GuiLibrary.ToyLabel(new Rect(66, 1, 32, 9), new GUIContent("Mode: " + ((GameMain)this.G.GetComponent(typeof(GameMain))).pointsworld2), this.labelScoreStyle);
 				GuiLibrary.ToyLabel(new Rect(1, 10, 98, 9), new GUIContent("Guess the flag mode"), this.labelScoreStyle);
 				modePoints = ((GameMain)this.G.GetComponent(typeof(GameMain))).pointsworld2;
 			}
@@ -170,7 +170,7 @@ public class MainMenu : MonoBehaviour
 					}
 					// canTap is checked after the button call, so the button still draws but a
 					// drag does not open a level.
-					if (GuiLibrary.ToyButton(new Rect(4, levelIndex * 12, 86, 10), new GUIContent("Level: " + (levelIndex + 1) + " - " + solved + " of " + ((GameMain)this.G.GetComponent(typeof(GameMain))).questionsPerLevel + string.Empty), this.levelsButtonStyle) && this.canTap)
+					if (GuiLibrary.ToyButton(new Rect(4, levelIndex * 12, 86, 10), new GUIContent("Level: " + (levelIndex + 1) + " - " + solved + " of " + ((GameMain)this.G.GetComponent(typeof(GameMain))).questionsPerLevel), this.levelsButtonStyle) && this.canTap)
 					{
 						Debug.Log("cnt=" + level);
 						// Scene index is level plus one, which assumes scene 0 is this menu and
