@@ -60,14 +60,14 @@ public class GuiLibrary : MonoBehaviour
 	{
 		// Same integer division as the vertical unit: a 1080 wide screen gives 10 per percent, not
 		// 10.8.
-		float a = Screen.width / 100;
-		return UnityBuiltins.parseInt(a * x);
+		float unitX = Screen.width / 100;
+		return UnityBuiltins.parseInt(unitX * x);
 	}
 
 	public static int CalculateHeight(int y)
 	{
-		float a = Screen.height / 100;
-		return UnityBuiltins.parseInt(a * y);
+		float unitY = Screen.height / 100;
+		return UnityBuiltins.parseInt(unitY * y);
 	}
 
 	/// <summary>
