@@ -146,7 +146,7 @@ public class MainMenu : MonoBehaviour
 			int question = 0;
 			int state = 0;
 			int solved = 0;
-			// World 1 starts at level 20, so its questions follow the first world's in
+			// World 1 starts at level levelsPerWorld, so its questions follow the first world's in
 			// questionState.
 			int firstLevel = ((GameMain)this.G.GetComponent(typeof(GameMain))).levelsPerWorld * this.world;
 			bool nextLockedShown = false;
