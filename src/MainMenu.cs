@@ -17,7 +17,7 @@ public class MainMenu : MonoBehaviour
 	private int menu;
 	private int world;
 	private Vector2 scrollPosition;
-	private GameObject G;
+	private GameObject gameController;
 	private bool canTap;
 	private bool canEscape;
 	public MainMenu()
@@ -31,10 +31,10 @@ public class MainMenu : MonoBehaviour
 	{
 		// Requires a GameController-tagged object carrying GameMain; menu and world start from its
 		// values.
-		this.G = GameObject.FindGameObjectWithTag("GameController");
-		this.menu = ((GameMain)this.G.GetComponent(typeof(GameMain))).menu;
+		this.gameController = GameObject.FindGameObjectWithTag("GameController");
+		this.menu = ((GameMain)this.gameController.GetComponent(typeof(GameMain))).menu;
 		Debug.Log("MENU=" + this.menu);
-		this.world = ((GameMain)this.G.GetComponent(typeof(GameMain))).world;
+		this.world = ((GameMain)this.gameController.GetComponent(typeof(GameMain))).world;
 		Debug.Log("WORLD=" + this.world);
 		Input.ResetInputAxes();
 	}
@@ -94,7 +94,7 @@ public class MainMenu : MonoBehaviour
 	{
 		if (this.menu == 1)
 		{
-			GuiLibrary.ToyLabel(new Rect(1, 1, 98, 10), new GUIContent(((GameMain)this.G.GetComponent(typeof(GameMain))).gameName), this.labelStyle);
+			GuiLibrary.ToyLabel(new Rect(1, 1, 98, 10), new GUIContent(((GameMain)this.gameController.GetComponent(typeof(GameMain))).gameName), this.labelStyle);
 			if (GuiLibrary.ToyButton(new Rect(20, 33, 60, 10), new GUIContent("Guess country"), this.menuButtonStyle))
 			{
 				this.world = 0;
@@ -113,7 +113,7 @@ public class MainMenu : MonoBehaviour
 			{
 				Application.OpenURL("https://twitter.com/PrivoDorGames");
 			}
-			GuiLibrary.ToyLabel(new Rect(1, 15, 98, 15), new GUIContent("Total score: " + ((GameMain)this.G.GetComponent(typeof(GameMain))).points), this.labelStyle);
+			GuiLibrary.ToyLabel(new Rect(1, 15, 98, 15), new GUIContent("Total score: " + ((GameMain)this.gameController.GetComponent(typeof(GameMain))).points), this.labelStyle);
 			if (Input.GetKeyUp(KeyCode.Escape) && this.canEscape)
 			{
 				Input.ResetInputAxes();
@@ -123,23 +123,23 @@ public class MainMenu : MonoBehaviour
 		if (this.menu == 2)
 		{
 			int modePoints = 0;
-			GuiLibrary.ToyLabel(new Rect(33, 1, 32, 9), new GUIContent("Total: " + ((GameMain)this.G.GetComponent(typeof(GameMain))).points), this.labelScoreStyle);
+			GuiLibrary.ToyLabel(new Rect(33, 1, 32, 9), new GUIContent("Total: " + ((GameMain)this.gameController.GetComponent(typeof(GameMain))).points), this.labelScoreStyle);
 			if (this.world == 0)
 			{
-				GuiLibrary.ToyLabel(new Rect(66, 1, 32, 9), new GUIContent("Mode: " + ((GameMain)this.G.GetComponent(typeof(GameMain))).pointsworld1), this.labelScoreStyle);
+				GuiLibrary.ToyLabel(new Rect(66, 1, 32, 9), new GUIContent("Mode: " + ((GameMain)this.gameController.GetComponent(typeof(GameMain))).pointsworld1), this.labelScoreStyle);
 				GuiLibrary.ToyLabel(new Rect(1, 10, 98, 9), new GUIContent("Guess the country mode"), this.labelScoreStyle);
-				modePoints = ((GameMain)this.G.GetComponent(typeof(GameMain))).pointsworld1;
+				modePoints = ((GameMain)this.gameController.GetComponent(typeof(GameMain))).pointsworld1;
 			}
 			if (this.world == 1)
 			{
-				GuiLibrary.ToyLabel(new Rect(66, 1, 32, 9), new GUIContent("Mode: " + ((GameMain)this.G.GetComponent(typeof(GameMain))).pointsworld2), this.labelScoreStyle);
+				GuiLibrary.ToyLabel(new Rect(66, 1, 32, 9), new GUIContent("Mode: " + ((GameMain)this.gameController.GetComponent(typeof(GameMain))).pointsworld2), this.labelScoreStyle);
 				GuiLibrary.ToyLabel(new Rect(1, 10, 98, 9), new GUIContent("Guess the flag mode"), this.labelScoreStyle);
-				modePoints = ((GameMain)this.G.GetComponent(typeof(GameMain))).pointsworld2;
+				modePoints = ((GameMain)this.gameController.GetComponent(typeof(GameMain))).pointsworld2;
 			}
 			Rect rect = GuiLibrary.CalculateRect(1, 20, 98, 70);
 			// Each level row is 12 percent tall including a 2 percent gap; with 20 levels the view
 			// is 239 percent high.
-			int viewHeight = ((GameMain)this.G.GetComponent(typeof(GameMain))).levelsPerWorld * 12 - 1;
+			int viewHeight = ((GameMain)this.gameController.GetComponent(typeof(GameMain))).levelsPerWorld * 12 - 1;
 			Rect viewRect = GuiLibrary.CalculateRect(0, 0, 90, viewHeight);
 			this.scrollPosition = GUI.BeginScrollView(rect, this.scrollPosition, viewRect);
 			int levelIndex = 0;
@@ -148,20 +148,20 @@ public class MainMenu : MonoBehaviour
 			int solved = 0;
 			// World 1 starts at level levelsPerWorld, so its questions follow the first world's in
 			// questionState.
-			int firstLevel = ((GameMain)this.G.GetComponent(typeof(GameMain))).levelsPerWorld * this.world;
+			int firstLevel = ((GameMain)this.gameController.GetComponent(typeof(GameMain))).levelsPerWorld * this.world;
 			bool nextLockedShown = false;
-			for (int level = firstLevel; level < firstLevel + ((GameMain)this.G.GetComponent(typeof(GameMain))).levelsPerWorld; level++)
+			for (int level = firstLevel; level < firstLevel + ((GameMain)this.gameController.GetComponent(typeof(GameMain))).levelsPerWorld; level++)
 			{
 				// levelIndex is relative to the world, so both worlds share the same unlock
 				// thresholds.
-				if (modePoints >= ((GameMain)this.G.GetComponent(typeof(GameMain))).levelUnlockThreshold[levelIndex])
+				if (modePoints >= ((GameMain)this.gameController.GetComponent(typeof(GameMain))).levelUnlockThreshold[levelIndex])
 				{
 					// Counts solved questions in this level for the button caption.
-					int firstQuestion = ((GameMain)this.G.GetComponent(typeof(GameMain))).questionsPerLevel * level;
+					int firstQuestion = ((GameMain)this.gameController.GetComponent(typeof(GameMain))).questionsPerLevel * level;
 					question = 0;
-					while (question < ((GameMain)this.G.GetComponent(typeof(GameMain))).questionsPerLevel)
+					while (question < ((GameMain)this.gameController.GetComponent(typeof(GameMain))).questionsPerLevel)
 					{
-						state = ((GameMain)this.G.GetComponent(typeof(GameMain))).questionState[firstQuestion + question];
+						state = ((GameMain)this.gameController.GetComponent(typeof(GameMain))).questionState[firstQuestion + question];
 						if (state == 1)
 						{
 							solved++;
@@ -170,7 +170,7 @@ public class MainMenu : MonoBehaviour
 					}
 					// canTap is checked after the button call, so the button still draws but a
 					// drag does not open a level.
-					if (GuiLibrary.ToyButton(new Rect(4, levelIndex * 12, 86, 10), new GUIContent("Level: " + (levelIndex + 1) + " - " + solved + " of " + ((GameMain)this.G.GetComponent(typeof(GameMain))).questionsPerLevel), this.levelsButtonStyle) && this.canTap)
+					if (GuiLibrary.ToyButton(new Rect(4, levelIndex * 12, 86, 10), new GUIContent("Level: " + (levelIndex + 1) + " - " + solved + " of " + ((GameMain)this.gameController.GetComponent(typeof(GameMain))).questionsPerLevel), this.levelsButtonStyle) && this.canTap)
 					{
 						Debug.Log("cnt=" + level);
 						// Scene index is level plus one, which assumes scene 0 is this menu and
@@ -180,7 +180,7 @@ public class MainMenu : MonoBehaviour
 				}
 				else if (!nextLockedShown)
 				{
-					if (GuiLibrary.ToyButton(new Rect(4, levelIndex * 12, 86, 10), new GUIContent("Level: " + (levelIndex + 1) + " - " + (((GameMain)this.G.GetComponent(typeof(GameMain))).levelUnlockThreshold[levelIndex] - modePoints) + " more to unlock"), this.levelsButtonStyle))
+					if (GuiLibrary.ToyButton(new Rect(4, levelIndex * 12, 86, 10), new GUIContent("Level: " + (levelIndex + 1) + " - " + (((GameMain)this.gameController.GetComponent(typeof(GameMain))).levelUnlockThreshold[levelIndex] - modePoints) + " more to unlock"), this.levelsButtonStyle))
 					{
 					}
 					nextLockedShown = true;
@@ -203,14 +203,14 @@ public class MainMenu : MonoBehaviour
 		}
 		if (this.menu == 3)
 		{
-			GuiLibrary.ToyLabel(new Rect(1, 1, 98, 10), new GUIContent(((GameMain)this.G.GetComponent(typeof(GameMain))).gameName), this.labelStyle);
+			GuiLibrary.ToyLabel(new Rect(1, 1, 98, 10), new GUIContent(((GameMain)this.gameController.GetComponent(typeof(GameMain))).gameName), this.labelStyle);
 			if (GuiLibrary.ToyButton(new Rect(20, 20, 60, 10), new GUIContent("Reset Game"), this.menuButtonStyle))
 			{
 				// Clears all saved keys, then reloads so in-memory progress matches the empty
 				// store.
 				PlayerPrefs.DeleteAll();
 				PlayerPrefs.Save();
-				((GameMain)this.G.GetComponent(typeof(GameMain))).LoadFromPlayerPrefs();
+				((GameMain)this.gameController.GetComponent(typeof(GameMain))).LoadFromPlayerPrefs();
 			}
 			if (GuiLibrary.ToyButton(new Rect(20, 35, 60, 10), new GUIContent("Help"), this.menuButtonStyle))
 			{
@@ -230,7 +230,7 @@ public class MainMenu : MonoBehaviour
 		}
 		if (this.menu == 4)
 		{
-			GuiLibrary.ToyLabel(new Rect(1, 1, 98, 10), new GUIContent(((GameMain)this.G.GetComponent(typeof(GameMain))).gameName), this.labelStyle);
+			GuiLibrary.ToyLabel(new Rect(1, 1, 98, 10), new GUIContent(((GameMain)this.gameController.GetComponent(typeof(GameMain))).gameName), this.labelStyle);
 			GuiLibrary.ToyLabel(new Rect(1, 20, 98, 60), new GUIContent("Game by: Fennotix, ValtaLia\n\nImages: Wikipedia\n\nBackground image: sxc.hu\n\nGreetingz to EvnoTec Security Team"), this.labelCreditsStyle);
 			if (Input.GetKeyUp(KeyCode.Escape) && this.canEscape)
 			{
@@ -242,7 +242,7 @@ public class MainMenu : MonoBehaviour
 		}
 		if (this.menu == 5)
 		{
-			GuiLibrary.ToyLabel(new Rect(1, 1, 98, 10), new GUIContent(((GameMain)this.G.GetComponent(typeof(GameMain))).gameName), this.labelStyle);
+			GuiLibrary.ToyLabel(new Rect(1, 1, 98, 10), new GUIContent(((GameMain)this.gameController.GetComponent(typeof(GameMain))).gameName), this.labelStyle);
 			// The 15 questions and 15 minutes in this text are fixed and do not follow
 			// questionsPerLevel or questionLockTime.
 			GuiLibrary.ToyLabel(new Rect(1, 20, 98, 60), new GUIContent("Flags and Countries are divided into levels.\n\nEach level contains 15 questions.\n\nThe goal is to find correct answer from\nfour available options.\n\nEach correct answer gives you 1 point.\n\nPoints are needed to unlock next levels.\n\nWrong answer blocks question for 15 min.,\nyou can try again after that time.\n\nHave fun!"), this.labelCreditsStyle);
